@@ -1,0 +1,18 @@
+using UnityEngine;
+namespace ChartboostSDK {
+/// <summary>
+/// Values are fixed integers; keep them unchanged.
+/// </summary>
+public enum CBLevelType : int {
+    HIGHEST_LEVEL_REACHED = 1,
+    CURRENT_AREA = 2,
+    CHARACTER_LEVEL = 3,
+    OTHER_SEQUENTIAL = 4,
+    OTHER_NONSEQUENTIAL = 5
+}
+public enum CBStatusBarBehavior : int {
+    Ignore = 0,
+    RespectButtons = 1,
+    Respect = 2
+}
+}
