@@ -66,12 +66,12 @@ public class SoundMng : MonoBehaviour {
 	
 	public void PlayCountSet()
 	{
-		
+		SfxSource.PlayOneShot (CountSet);
 	}
 	
 	public void PlayCountGo()
 	{
-		
+		SfxSource.PlayOneShot (CountGo);
 	}
 
 	public void StopBGM()

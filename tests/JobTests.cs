@@ -38,6 +38,23 @@ public class JobTests
 	}
 
 	[Fact]
+	public void TheCountdownShowsThreeTwoOneWithItsSoundsThenHides()
+	{
+		Play.Game();
+		Image counter = Play.Get<Image>("Counter");
+		Assert.Equal("count3", counter.sprite.name);
+		Play.Do("wait 50");
+		Assert.Equal("count2", counter.sprite.name);
+		Play.Do("wait 50");
+		Assert.Equal("count1", counter.sprite.name);
+		Play.Do("wait 50");
+		Assert.Null(GameObject.Find("Counter"));
+		string output = Play.Output.ToString();
+		Assert.Equal(3, output.Split("oneshot countset").Length - 1);
+		Assert.Equal(1, output.Split("oneshot countgo").Length - 1);
+	}
+
+	[Fact]
 	public void BlockWavesComeInTheirBandsMoveLeftAndClearComboWhenNoBlockWasPassed()
 	{
 		Play.Game();
