@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class MuteButtonChange : MonoBehaviour {
 	
 	/// <summary>
-	/// SoundState holds the value the next Change call will apply, so it starts equal to the
+	/// SoundState holds the value the next Change call will apply, so it starts opposite the
 	/// current setting and flips after each press.
 	/// </summary>
 	public bool SoundState;
@@ -13,7 +13,7 @@ public class MuteButtonChange : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		SoundState = StaticValue.SoundOn;
+		SoundState = !StaticValue.SoundOn;
 			//現在の音情報
 		GetComponent<Image>().sprite = (StaticValue.SoundOn ? OnSprite : Off);
 	}

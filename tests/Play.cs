@@ -45,6 +45,15 @@ static class Play
 		Do("click Start", "wait 1");
 	}
 
+	/// <summary>
+	/// A dog onto the cat, and the frame in which it dies.
+	/// </summary>
+	public static void Die()
+	{
+		GameObject.Find("Dog(Clone)").transform.position = GameObject.Find("Cat").transform.position;
+		Do("wait 1");
+	}
+
 	public static void Do(params string[] commands)
 	{
 		foreach (string command in commands)
