@@ -78,14 +78,8 @@ namespace UnityEngine
 			scene = name;
 			Console.WriteLine("scene: " + name);
 			building = true;
-			try
-			{
-				Scenes[name]();
-			}
-			finally
-			{
-				building = false;
-			}
+			Scenes[name]();
+			building = false;
 			foreach (GameObject g in roots.ToArray())
 				g.Tree("OnEnable");
 		}
