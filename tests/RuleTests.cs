@@ -98,7 +98,6 @@ public class RuleTests
 		Transform cat = GameObject.Find("Cat").transform, small = GameObject.Find("SmallBlock(Clone)").transform;
 		small.position = cat.position - new Vector3(2.1f, 0, 0);
 		Play.Do("wait 1");
-		Assert.Equal(1, StaticValue.Score);
-		Assert.NotEqual(-100f, small.position.x);
+		Assert.Equal((1, false), (StaticValue.Score, StaticValue.Cat_Dead));
 	}
 }
