@@ -52,7 +52,6 @@ namespace UnityEngine
 		internal static GameObject Copy(GameObject original, GameObject parent)
 		{
 			GameObject copy = new GameObject(parent == null ? original.name + "(Clone)" : original.name, parent);
-			copy.activeSelf = original.activeSelf;
 			copy.transform.localPosition = original.transform.localPosition;
 			foreach (Component c in original.components)
 			{

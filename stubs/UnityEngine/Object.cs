@@ -35,7 +35,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public readonly Transform transform;
-		public bool activeSelf { get; internal set; } = true;
+		public bool activeSelf { get; private set; } = true;
 		internal readonly GameObject parent;
 		internal readonly List<GameObject> children = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
