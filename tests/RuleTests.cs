@@ -31,7 +31,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void MoveSceneRedirectsItsAdSceneAndPassesOtherNamesOn()
+	public void MoveSceneAndMoveEventPassOtherNamesOn()
 	{
 		Play.Game();
 		Play.Die();
@@ -40,10 +40,6 @@ public class RuleTests
 		Play.Do("wait 1");
 		Assert.Equal("title", Application.loadedLevelName);
 		Play.Do("click Start", "wait 1");
-		Play.Die();
-		Play.Do("click AdPlay");
-		Assert.Equal("CBScene", Application.loadedLevelName);
-		Play.Do("wait 2");
 		Play.Die();
 		Play.Get<moveScene>("Replay").moveEvent("title");
 		Play.Do("wait 1");
