@@ -49,6 +49,9 @@ public class CatController : MonoBehaviour {
 
 	public void Restart()
 	{
+		// A restart is a new run: the high score is saved before the score is cleared.
+		PlayerPrefs.SetInt("HiScore", StaticValue.HiScore);
+		StaticValue.Score = 0;
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name );
 	}
 	

@@ -184,10 +184,10 @@ public class JobTests
 	public void TheDeathMenuRestartsContinuesAndStartsAfresh()
 	{
 		Play.Game();
+		StaticValue.Score = StaticValue.HiScore = 9;
 		Play.Die();
 		Play.Do("click Restart", "wait 1");
-		Assert.False(StaticValue.Cat_Dead);
-		Assert.Equal(3, StaticValue.ContinuePoint);
+		Assert.Equal((0, 9, false, 3), (StaticValue.Score, StaticValue.HiScore, StaticValue.Cat_Dead, StaticValue.ContinuePoint));
 		StaticValue.Score = 12;
 		Play.Die();
 		Play.Do("click Continue", "wait 1");
