@@ -74,21 +74,21 @@ public class ButtonManager : MonoBehaviour
                 {
                     // Continue keeps game speed and score, clears the per-run values and spends
                     // one continue.
-                    Before(false, true, false, false, false, true);
+                    SetFirstValue(false, true, false, false, false, true);
                 }
                 break;
             case "Continue2":
                 if (StaticValue.ContinuePoint <= 0) IsNoying = true;
                 else
                 {
-                    Before(false, true, false, false, false, true);
+                    SetFirstValue(false, true, false, false, false, true);
                     StaticValue.CBFlug = true;
                 }
                 break;
             default:
                 // Any other code starts fresh: speed 1, score 1, high score saved, continues back
                 // to 3.
-                Before(true, true, true, true, true, false);
+                SetFirstValue(true, true, true, true, true, false);
                 break;
         }
 
@@ -128,7 +128,7 @@ public class ButtonManager : MonoBehaviour
     }
 
     /// <summary>
-    /// SetFirstValue
+    /// Sets the shared values before a scene load; each flag turns one reset or save on.
     /// </summary>
     /// <param name="ResetGameSpeed"></param>
     /// <param name="ResetMainGameValue"></param>
@@ -136,7 +136,7 @@ public class ButtonManager : MonoBehaviour
     /// <param name="SaveHiScore"></param>
     /// <param name="ResetContinuePoint"></param>
     /// <param name="MinusOneContinuePoint"></param>
-    void Before
+    void SetFirstValue
         (bool ResetGameSpeed = true,
          bool ResetMainGameValue = true,
          bool ResetScore = true,
