@@ -59,7 +59,7 @@ public class ButtonManager : MonoBehaviour
 
     public void MoveScene(string name)
     {
-        var IsNoying = false;
+        var NoContinueLeft = false;
 
         // "this" stands for the current scene, so a button given it reloads the scene it is in.
         name = name == "this" ? Application.loadedLevelName : name;
@@ -67,9 +67,9 @@ public class ButtonManager : MonoBehaviour
         switch (ButtonCode)
         {
             case "Continue":
-                // Checked again on click. With no continues left, IsNoying stays true and no scene
+                // Checked again on click. With no continues left, NoContinueLeft is set and no scene
                 // is loaded.
-                if (StaticValue.ContinuePoint <= 0) IsNoying = true;
+                if (StaticValue.ContinuePoint <= 0) NoContinueLeft = true;
                 else
                 {
                     // Continue keeps game speed and score, clears the per-run values and spends
@@ -78,7 +78,7 @@ public class ButtonManager : MonoBehaviour
                 }
                 break;
             case "Continue2":
-                if (StaticValue.ContinuePoint <= 0) IsNoying = true;
+                if (StaticValue.ContinuePoint <= 0) NoContinueLeft = true;
                 else
                 {
                     SetFirstValue(false, true, false, false, false, true);
@@ -92,7 +92,7 @@ public class ButtonManager : MonoBehaviour
                 break;
         }
 
-        if (!IsNoying) Application.LoadLevel(name);
+        if (!NoContinueLeft) Application.LoadLevel(name);
     }
 
     public void Action()
