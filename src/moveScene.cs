@@ -3,7 +3,6 @@ using UnityEngine;
 public class moveScene : MonoBehaviour {
     public string IFLoadScene;
     public string LoadSceneAfterLoadedAd;
-    public moveScene() {}
 
     /// <summary>
     /// Resets GameSpeed first so the next scene never starts paused or sped up; a name equal to
