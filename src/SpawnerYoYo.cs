@@ -73,8 +73,8 @@ public class SpawnerYoYo : MonoBehaviour {
 				else
 				{
 					// Dogs only appear once the combo is above zero. Each band of two combo points
-					// raises the chance of a dog: 1 in 4 per side up to 2, then one dog always
-					// from 7 to 8, and both dogs above 10.
+					// raises the chance of a dog: 1 in 4 per side up to 2, then exactly one dog
+					// from 5 to 6, and both dogs above 10.
 					if(StaticValue.Combo > 0)
 					{
 						if(StaticValue.Combo <= 2)
