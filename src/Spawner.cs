@@ -16,7 +16,7 @@ public class Spawner : MonoBehaviour
     {
 
         // Starts Tick at TimeScale - Delay, so the first spawn comes after about Delay scaled
-        // seconds, e.g. TimeScale 1, Delay 0.4 gives 0.6 to go.
+        // seconds, e.g. TimeScale 1, Delay 0.4 starts at 0.6 with 0.4 to go.
         Tick = TimeScale - Delay;
     }
 
